@@ -32,6 +32,7 @@ public class SpineController : MonoBehaviour
         }
 
         yield return new WaitForSeconds(ONE_FRAME);
+        skeletonGraphic.AnimationState.TimeScale = timeScale;
     }
 
     public void PlayStartAnim()
