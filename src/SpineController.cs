@@ -76,6 +76,7 @@ public class SpineController : MonoBehaviour
         if (animCount <= 0)
         {
             skeletonAnimation.SetAnimation(0, animName.ToString(), loop: true);
+            yield return new WaitForSeconds(float.PositiveInfinity);
         }
         else
         {

@@ -39,7 +39,6 @@ public class MonoBehaviour
     public Coroutine StartCoroutine(IEnumerator routine)
     {
         Coroutine coroutine = new(this, routine);
-        // Newest first, so a waiting one resumes in the frame the awaited one ends.
         Coroutine.Running.Insert(0, coroutine);
         coroutine.Step();
         return coroutine;

@@ -10,6 +10,7 @@ public class SpineTests
     [InlineData("0.0s Insert loop=False entry x1 state x1, 1.0s Insert loop=False entry x1 state x1", "PlayInsertAnim", "insertAnimCount=2")]
     [InlineData("0.0s Finish loop=False entry x1 state x1", "PlayFinishAnim")]
     [InlineData("0.0s Start loop=False entry x1 state x1, 1.5s Insert loop=False entry x1 state x1, 2.5s Finish loop=False entry x1 state x1", "SuccessivePlayAnim", "insertAnimCount=1")]
+    [InlineData("0.0s Start loop=False entry x1 state x1, 1.5s Insert loop=True entry x1 state x1", "SuccessivePlayAnim")]
     [InlineData("0.0s Insert loop=True entry x2 state x1", "OnStateEnter", "AnimationName=Insert", "Speed=2")]
     [InlineData("0.0s  loop= entry x state x1, 0.5s  loop= entry x state x2", "SetTimeScale", "2")]
     [InlineData("0.0s Start loop=False entry x1 state x1, 1.5s Insert loop=True entry x1 state x1, 2.0s Insert loop=True entry x1 state x2", "PlayAnima_StartToInsert", "2")]
