@@ -64,8 +64,8 @@ public class SpineController : MonoBehaviour
             yield break;
         }
 
-        Spine.AnimationState skeletonAnimation = skeletonGraphic.AnimationState;
-        var currentTrack = skeletonAnimation.GetCurrent(0);
+        Spine.AnimationState animationState = skeletonGraphic.AnimationState;
+        var currentTrack = animationState.GetCurrent(0);
         // Leaves an animation already current on track 0 untouched instead of restarting it.
         if (currentTrack != null && currentTrack.Animation.Name == animName.ToString())
         {
@@ -75,14 +75,14 @@ public class SpineController : MonoBehaviour
         // 무한 반복 여부 (0 이하일 경우 무한 반복)
         if (animCount <= 0)
         {
-            skeletonAnimation.SetAnimation(0, animName.ToString(), loop: true);
+            animationState.SetAnimation(0, animName.ToString(), loop: true);
             yield return new WaitForSeconds(float.PositiveInfinity);
         }
         else
         {
             for (int i = 0; i < animCount; i++)
             {
-                skeletonAnimation.SetAnimation(0, animName.ToString(), loop: false);
+                animationState.SetAnimation(0, animName.ToString(), loop: false);
 
                 // Each repeat waits the animation's full length, e.g. a 1.5 s animation with count
                 // 3 holds about 4.5 s.
