@@ -105,17 +105,17 @@ public class SpineController : MonoBehaviour
         yield return StartCoroutine(CoPlayAnim(AnimName.Finish, finishAnimCount));
     }
 
-    public void PlayAnima_StartToInsert(float iInsertSpeed)
+    public void PlayAnima_StartToInsert(float insertSpeed)
     {
         StopAllCoroutines();
-        StartCoroutine(CoAnimaStartToInsert(iInsertSpeed));
+        StartCoroutine(CoAnimaStartToInsert(insertSpeed));
     }
 
-    private IEnumerator CoAnimaStartToInsert(float iInsertSpeed)
+    private IEnumerator CoAnimaStartToInsert(float insertSpeed)
     {
         yield return StartCoroutine(CoPlayAnim(AnimName.Start, startAnimCount));
 
-        SetTimeScale(iInsertSpeed);
+        SetTimeScale(insertSpeed);
         
         yield return StartCoroutine(CoPlayAnim(AnimName.Insert, insertAnimCount));
     }
